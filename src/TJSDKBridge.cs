@@ -90,5 +90,6 @@ public class TJSDKBridge
 
 	public static void ShowReward ()
 	{
+		TJAds.ShowReward ();
 	}
 }
