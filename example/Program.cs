@@ -34,7 +34,6 @@ public static class Program
 	static void Main (string[] args)
 	{
 		var enemy = BuildScene ();
-		var manager = GameManager.instance;
 		foreach (var step in args) {
 			if (step == "adOpen")
 				TJCfg.adOpen = true;
@@ -45,7 +44,7 @@ public static class Program
 				var xz = step.Split (',');
 				enemy.player.position = new Vector3 (float.Parse (xz [0]), 0, float.Parse (xz [1]));
 				Engine.Run (2.5f);
-				Console.WriteLine ($"{enemy.transform.position} {enemy.state} blood {enemy.bloodimg.activeSelf} dialogue {manager.rewardedVideoDialogue.activeSelf} fail {manager.levelFailPanel.activeSelf}");
+				Console.WriteLine ($"{enemy.transform.position} {enemy.state} blood {enemy.bloodimg.activeSelf} dialogue {GameManager.instance.rewardedVideoDialogue.activeSelf} fail {GameManager.instance.levelFailPanel.activeSelf}");
 			} else
 				TJAds.tags.Add (Enum.Parse<TJAds.Tag> (step));
 		}

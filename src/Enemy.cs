@@ -37,7 +37,7 @@ public class Enemy : MonoBehaviour
 		directions.y = 0;
 		float angle = Vector3.Angle(directions, head.up);
 
-		if (this.waypoint.Length > 0)
+		if (this.waypoint.Length > 0 && state != "pursuing")
 		{
 			this.anim.SetBool("isIdle", false);
 			this.anim.SetBool("isWalking", true);
@@ -64,10 +64,13 @@ public class Enemy : MonoBehaviour
 
 				Debug.Log("player.position:" + player.position);
 				Debug.Log("transform.position:" + transform.position);
+				if (state != "pursuing")
+				{
+					gameObject.GetComponent<AudioSource>().PlayOneShot(Enemysound);
+				}
 				state = "pursuing";
 				Vector3 direction =(player.position - transform.position);
 				direction.y = 0;
-				gameObject.GetComponent<AudioSource>().PlayOneShot(Enemysound);
 				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), 1f);
 
 				if (direction.magnitude > 1.5f)
@@ -121,8 +124,9 @@ public class Enemy : MonoBehaviour
                 GameManager.instance.RewardedVideoDialogueShow();
             }
         }
-        else
+        else if (!isFail)
         {
+            isFail = true;
             GameManager.instance.LevelFail();
         }
 
@@ -130,7 +134,10 @@ public class Enemy : MonoBehaviour
 	void bloodimgs()
 	{
 
-		soundenemy.PlayOneShot(hitSound);
+		if (!bloodimg.activeSelf)
+		{
+			soundenemy.PlayOneShot(hitSound);
+		}
 
 		bloodimg.SetActive(true);
 	}

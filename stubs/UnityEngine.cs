@@ -24,7 +24,7 @@ public struct Quaternion
 {
 	internal N.Quaternion q;
 	public static Quaternion LookRotation (Vector3 f) =>
-		new () { q = N.Quaternion.CreateFromYawPitchRoll (MathF.Atan2 (f.x, f.z), MathF.Atan2 (-f.y, MathF.Sqrt (f.x * f.x + f.z * f.z)), 0) };
+		new () { q = N.Quaternion.CreateFromYawPitchRoll (MathF.Atan2 (f.x, f.z), 0, 0) };
 	public static Quaternion Slerp (Quaternion a, Quaternion b, float t) => new () { q = N.Quaternion.Slerp (a.q, b.q, t) };
 	public static Vector3 operator * (Quaternion r, Vector3 v) => new (N.Vector3.Transform (v.n, r.q));
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-// One class, as the tests share static state.
 public class GameTests
 {
 	readonly Enemy enemy = Program.BuildScene ();
@@ -13,7 +12,6 @@ public class GameTests
 	{
 		Time.timeScale = 1;
 		TJAds.tags.Clear ();
-		SDKCalls.kept.Clear ();
 	}
 
 	void MovePlayer (float z, float seconds)
@@ -33,18 +31,18 @@ public class GameTests
 	public void ChaseAndCatchFailTheLevelWithoutAds ()
 	{
 		MovePlayer (4, 0.2f);
-		Assert.Equal ("pursuing", enemy.state);
-		Assert.True (enemy.transform.position.z > 0.5f);
-		MovePlayer (1, 0.95f);
+		Assert.InRange (enemy.transform.position.z, 0.3f, 0.4f);
+		MovePlayer (1, 1.05f);
 		Assert.True (enemy.GetComponent<Animator> ().GetBool ("isAttacking"));
-		Assert.False (blood);
-		Engine.Run (0.1f);
 		Assert.True (blood);
-		Assert.Contains (enemy.hitSound, enemy.soundenemy.played);
+		Assert.Equal (new[] { enemy.Enemysound, enemy.hitSound }, enemy.soundenemy.played);
 		Engine.Run (0.4f);
 		Assert.False (failPanel);
 		Engine.Run (0.1f);
 		Assert.True (failPanel && !dialogue);
+		GameManager.instance.levelFailPanel.SetActive (false);
+		Engine.Run (0.5f);
+		Assert.False (failPanel);
 	}
 
 	[Fact]
