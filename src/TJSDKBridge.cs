@@ -7,9 +7,6 @@ using System.Linq;
 public class TJSDKBridge
 {
 	static long timeTick;
-	public TJSDKBridge ()
-	{
-	}
 
 	public static void Event (string eventId, string dicKey = null, string dicValue = null)
 	{
