@@ -57,9 +57,7 @@ public class TJSDKBridge
 	/// </summary>
 	static bool CheckBannerCDTime ()
 	{
-		TimeSpan ts = new TimeSpan (DateTime.Now.Ticks - timeTick);
-		double totalDelay = ts.TotalSeconds;
-		if (totalDelay > cdTime) {
+		if (new TimeSpan (DateTime.Now.Ticks - timeTick).TotalSeconds > cdTime) {
 			timeTick = DateTime.Now.Ticks;
 			return true;
 		}
